@@ -1,0 +1,5 @@
+using Obrotro.XenApp.Commands;
+
+namespace Obrotro.XaAdminMobile.Model
+{
+}
