@@ -56,4 +56,30 @@ namespace ElnoRa
         
         CMP_VIEWPORT_VALID_FLAG_CLIENT_VIEWPORT = 4,
     }
+
+    /// <summary>
+    /// CMP_BUTTON_ID
+    /// </summary>
+    public enum CMP_BUTTON_ID
+    {
+        CMP_BUTTON_BACK = 1,
+    }
+
+    public enum CMP_CHANNEL_STATE { }
+
+    public enum CMP_ORIENTATION_POSITION { }
+
+    public enum CMP_IMAGE_FORMAT { }
+
+    public enum CMP_SCROLL_MODE { }
+
+    public enum CMP_KEYBOARD_TYPE { }
+
+    public enum CMP_KEYBOARD_AUTOCAPS { }
+
+    public enum CMP_KEYBOARD_RETURNKEY { }
+
+    public enum CMP_BUTTON_TARGET { }
+
+    public enum CMP_EVENT_ID { }
 }

@@ -16,7 +16,7 @@ namespace Obrotro.XaAdminMobile
         {
             var viewModel = new PopupViewModel();
             var popup = new PopupWindow();
-            popup.Title = Resources.PopupTitle;
+            popup.Title = Properties.Resources.PopupTitle;
 
             var okButtonViewModel = new PopupButtonViewModel(popup, PopupButtonType.OK);
             var cancelButtonViewModel = new PopupButtonViewModel(popup, PopupButtonType.Cancel);
@@ -52,7 +52,7 @@ namespace Obrotro.XaAdminMobile
         {
             var viewModel = new PopupViewModel();
             var popup = new PopupWindow();
-            popup.Title = Resources.PopupTitle;
+            popup.Title = Properties.Resources.PopupTitle;
 
             var okButtonViewModel = new PopupButtonViewModel(popup, PopupButtonType.OK);
             

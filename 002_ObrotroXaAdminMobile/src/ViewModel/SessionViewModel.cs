@@ -5,11 +5,12 @@ using System.Linq;
 using Obrotro.Cmp;
 using Obrotro.XaAdminMobile.Model;
 using Obrotro.XaAdminMobile.MSRA;
-using Obrotro.XaAdminMobile.Properties;
 using Obrotro.XenApp.Commands;
 
 namespace Obrotro.XaAdminMobile.ViewModel
 {
+    using Obrotro.XaAdminMobile.Properties;
+
     /// <summary>
     /// View model for an individual session
     /// </summary>

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Obrotro.XaAdminMobile.ViewTablet
+{
+    public partial class SessionDetailsView : UserControl
+    {
+        public SessionDetailsView()
+        {
+            InitializeComponent();
+        }
+    }
+}
