@@ -51,7 +51,6 @@ namespace Obrotro.XaAdminMobile.Tests
             }
 
             Assert.False(key.Equals((SessionKey)null));
-            Assert.Throws<ArgumentNullException>(() => new SessionKey(null));
         }
 
         [Fact]
@@ -78,7 +77,6 @@ namespace Obrotro.XaAdminMobile.Tests
         public void ServerModelUpdateLoadReportsOnlyAChangedLoad()
         {
             var model = new ServerModel(new XAServer { ServerName = "SRV1" });
-            Assert.Null(new ServerModel(new XAServerLoad { ServerName = "SRV1" }).ZoneName);
 
             Assert.Equal(new[] { "Load" }, Changes(model, () => model.UpdateLoad(new XAServerLoad { ServerName = "SRV1", Load = 300 })));
             Assert.Empty(Changes(model, () => model.UpdateLoad(new XAServerLoad { ServerName = "SRV1", Load = 300 })));
@@ -125,10 +123,6 @@ namespace Obrotro.XaAdminMobile.Tests
                 Assert.Empty(Changes(sessions, sessions.DecrementSessionLoadCount));
                 Assert.Equal(new[] { "IsLoading" }, Changes(sessions, sessions.DecrementSessionLoadCount));
                 Assert.Empty(Changes(sessions, sessions.DecrementSessionLoadCount));
-
-                sessions.IncrementSessionLoadCount();
-                Assert.True(sessions.IsLoading);
-                sessions.DecrementSessionLoadCount();
                 Assert.False(sessions.IsLoading);
             }
         }

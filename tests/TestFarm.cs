@@ -12,23 +12,24 @@ namespace Obrotro.XaAdminMobile.Tests
 {
     /// <summary>
     /// A farm file of the test's own, reached through OBROTRO_FARM, with the program's settings
-    /// key cleared for the test and restored afterwards.
+    /// key cleared for the test and restored afterwards. Each write makes a new file, and files
+    /// stay until the run ends, so work a model queued never reads a file half written or gone.
     /// </summary>
     internal sealed class TestFarm : IDisposable
     {
         internal const string RegPath = "Software\\Obrotro\\MobileXenAppAdmin";
 
+        private static readonly string Folder = CreateFolder();
+
         private readonly object[] savedSettings;
 
         internal TestFarm()
         {
-            this.Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xml");
             this.Write(
                 Server("SRV1", 2500), Server("SRV2", 7500),
                 Session(1, "SRV1", "CORP\\ann", "Notepad"),
                 Session(2, "SRV1", "CORP\\ben", "Excel"),
                 Session(1, "SRV2", "CORP\\cat", "Word"));
-            Environment.SetEnvironmentVariable("OBROTRO_FARM", this.Path);
 
             using (var key = Registry.CurrentUser.OpenSubKey(RegPath))
             {
@@ -60,7 +61,18 @@ namespace Obrotro.XaAdminMobile.Tests
 
         internal void Write(params XElement[] content)
         {
+            this.Path = System.IO.Path.Combine(Folder, Guid.NewGuid() + ".xml");
             new XDocument(new XElement("Farm", content)).Save(this.Path);
+            Environment.SetEnvironmentVariable("OBROTRO_FARM", this.Path);
+        }
+
+        private static string CreateFolder()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "farms-" + Guid.NewGuid());
+            Directory.CreateDirectory(folder);
+            EventHandler cleanUp = (sender, e) => Directory.Delete(folder, true);
+            AppDomain.CurrentDomain.DomainUnload += cleanUp;
+            return folder;
         }
 
         /// <summary>
@@ -78,8 +90,6 @@ namespace Obrotro.XaAdminMobile.Tests
 
         public void Dispose()
         {
-            Environment.SetEnvironmentVariable("OBROTRO_FARM", null);
-            File.Delete(this.Path);
             Registry.CurrentUser.DeleteSubKeyTree(RegPath, false);
             if (this.savedSettings != null)
             {

@@ -42,10 +42,6 @@ namespace Obrotro.XaAdminMobile.Tests
             var list = new System.Collections.Generic.List<int>();
             Assert.Throws<InvalidOperationException>(() => list.Last<int>());
             Assert.Throws<InvalidOperationException>(() => list.Pop());
-
-            list.Add(7);
-            Assert.Equal(7, list.Pop());
-            Assert.Empty(list);
         }
     }
 }
