@@ -53,7 +53,7 @@ namespace Obrotro.XaAdminMobile
             this.currentPage = startingPage;
             // History starts with a root page under any non-root starting page, so Back works
             // right after startup or after a layout switch.
-            this.navigationHistory = this.BuildHistory(startingPage);
+            this.navigationHistory = BuildHistory(vmRoot, startingPage);
         }
 
         #region INavigation Members
@@ -154,7 +154,7 @@ namespace Obrotro.XaAdminMobile
 
                 // A root page starts a new history, so Back never leads from one root page into
                 // another root's trail.
-                if (this.IsRootPage(page))
+                if (IsRootPage(page))
                 {
                     this.navigationHistory.Clear();
                 }
@@ -205,31 +205,32 @@ namespace Obrotro.XaAdminMobile
         /// <summary>
         /// Builds the navigation history.
         /// </summary>
+        /// <param name="vmRoot">The view model manager.</param>
         /// <param name="startingPage">The starting page.</param>
         /// <returns>The navigation history.</returns>
-        private List<IPage> BuildHistory(IPage startingPage)
+        internal static List<IPage> BuildHistory(ViewModelManager vmRoot, IPage startingPage)
         {
             var history = new List<IPage>();
 
             // A non-root page gets its owning root page below it: add server under settings, a
             // session under sessions, a server under servers, and any other page under sessions.
-            if (!this.IsRootPage(startingPage))
+            if (!IsRootPage(startingPage))
             {
                 if ((startingPage as AddServerViewModel) != null)
                 {
-                    history.Add(this.vmRoot.SettingsViewModel);
+                    history.Add(vmRoot.SettingsViewModel);
                 }
                 else if ((startingPage as SessionViewModel) != null)
                 {
-                    history.Add(this.vmRoot.SessionsViewModel);
+                    history.Add(vmRoot.SessionsViewModel);
                 }
                 else if ((startingPage as ServerViewModel) != null)
                 {
-                    history.Add(this.vmRoot.ServersViewModel);
+                    history.Add(vmRoot.ServersViewModel);
                 }
                 else
                 {
-                    history.Add(this.vmRoot.SessionsViewModel);
+                    history.Add(vmRoot.SessionsViewModel);
                 }
             }
 
@@ -245,7 +246,7 @@ namespace Obrotro.XaAdminMobile
         /// <returns>
         ///   <c>true</c> if page is a root page; otherwise, <c>false</c>.
         /// </returns>
-        private bool IsRootPage(IPage page)
+        private static bool IsRootPage(IPage page)
         {
             // The exact runtime type is compared, so a subclass of a root view model does not
             // count as a root page.

@@ -51,8 +51,7 @@ namespace Obrotro.XaAdminMobile
             }
 
             this.vmRoot = vmManager;
-            this.leftPage = this.GetRootPage(startingPage);
-            this.rightPage = object.ReferenceEquals(this.leftPage, startingPage) ? null : startingPage;
+            this.ShowPages(startingPage);
         }
 
         /// <summary>
@@ -140,22 +139,20 @@ namespace Obrotro.XaAdminMobile
                 return;
             }
 
-            IPage root = this.GetRootPage(page);
             IPage oldLeft = this.leftPage;
             IPage oldRight = this.rightPage;
 
-            this.leftPage = root;
-            this.rightPage = object.ReferenceEquals(root, page) ? null : page;
+            this.ShowPages(page);
 
             if (oldRight != null)
             {
                 oldRight.NotifyActiveChanged(false);
             }
 
-            if (!object.ReferenceEquals(oldLeft, root))
+            if (!object.ReferenceEquals(oldLeft, this.leftPage))
             {
                 oldLeft.NotifyActiveChanged(false);
-                root.NotifyActiveChanged(true);
+                this.leftPage.NotifyActiveChanged(true);
             }
 
             if (this.rightPage != null)
@@ -198,31 +195,13 @@ namespace Obrotro.XaAdminMobile
         #region Helpers
 
         /// <summary>
-        /// A root page is its own root; add server belongs to settings, a server to servers, and a
-        /// session or any other page to sessions.
+        /// Shows the page beside the root page that owns it, as the phone history would hold them.
         /// </summary>
-        private IPage GetRootPage(IPage page)
+        private void ShowPages(IPage page)
         {
-            Type pageType = page.GetType();
-
-            if (pageType == typeof(SessionsViewModel) ||
-                pageType == typeof(ServersViewModel) ||
-                pageType == typeof(SettingsViewModel))
-            {
-                return page;
-            }
-
-            if (page is AddServerViewModel)
-            {
-                return this.vmRoot.SettingsViewModel;
-            }
-
-            if (page is ServerViewModel)
-            {
-                return this.vmRoot.ServersViewModel;
-            }
-
-            return this.vmRoot.SessionsViewModel;
+            List<IPage> history = PhoneNavigation.BuildHistory(this.vmRoot, page);
+            this.leftPage = history[0];
+            this.rightPage = history.Count > 1 ? history[1] : null;
         }
 
         #endregion
