@@ -34,10 +34,11 @@ namespace Obrotro.XaAdminMobile.ViewModel
         }
 
         /// <summary>
-        /// Gets or sets the current server. Choosing another one stores it and reloads the servers
-        /// and sessions from it.
+        /// Gets or sets the current server, the selected entry of ServerItems. Choosing another
+        /// server name stores it and reloads the servers and sessions from it; choosing the
+        /// "Add Server" entry opens the add-server page and leaves the current server selected.
         /// </summary>
-        public string CurrentServer
+        public object CurrentServer
         {
             get
             {
@@ -46,9 +47,15 @@ namespace Obrotro.XaAdminMobile.ViewModel
 
             set
             {
-                if (value != null && !string.Equals(value, this.CurrentServer, StringComparison.OrdinalIgnoreCase))
+                var serverName = value as string;
+                if (value == this.addServerItem)
                 {
-                    this.model.ServerConfig.SetServerName(value);
+                    this.addServerItem.AddServerCommand.Execute(null);
+                    this.OnPropertyChanged("CurrentServer");
+                }
+                else if (serverName != null && !string.Equals(serverName, this.model.ServerConfig.ServerName, StringComparison.OrdinalIgnoreCase))
+                {
+                    this.model.ServerConfig.SetServerName(serverName);
                     this.model.Servers.Refresh();
                     this.model.Sessions.Refresh();
                     this.OnPropertyChanged("CurrentServer");
