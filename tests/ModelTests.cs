@@ -70,7 +70,7 @@ namespace Obrotro.XaAdminMobile.Tests
         [Fact]
         public void ServersArriveWithTheirLoadsAndDetails()
         {
-            using (new TestFarm())
+            using (var farm = new TestFarm())
             using (IModelBase model = ModelFactory.Create())
             {
                 TestFarm.WaitFor(() => model.Servers.Servers.Count == 2 && model.Servers.Servers.All(s => s.ZoneName != null && s.Load > 0));
@@ -80,6 +80,18 @@ namespace Obrotro.XaAdminMobile.Tests
                 Assert.Equal(2, server.SessionCount);
                 Assert.Equal("Zone of SRV1", server.ZoneName);
                 Assert.Equal(7500u, model.Servers.Servers.Single(s => s.Name == "SRV2").Load);
+
+                // The same server under another letter case is still the same server.
+                var removed = new List<IServerModel>();
+                model.Servers.ServersChanged += (sender, e) => removed.AddRange(e.RemovedServers);
+                var renamed = TestFarm.Server("srv1", 2500);
+                renamed.SetAttributeValue("ZoneName", "Zone 2");
+                farm.Write(renamed, TestFarm.Server("SRV2", 7500));
+                model.Servers.Refresh();
+
+                TestFarm.WaitFor(() => server.ZoneName == "Zone 2" && !model.Servers.IsLoading);
+                Assert.Empty(removed);
+                Assert.Same(server, model.Servers.Servers.Single(s => s.ZoneName == "Zone 2"));
             }
         }
 

@@ -162,6 +162,13 @@ namespace Obrotro.XaAdminMobile.MSRA
                             PopupHelper.ShowAcknowledgePopup("Remote Assist Error:", rae.Message);
                         });
                     }
+                    finally
+                    {
+                        if (msraxe != null)
+                        {
+                            msraxe.Dispose();
+                        }
+                    }
                 }
             );
         }

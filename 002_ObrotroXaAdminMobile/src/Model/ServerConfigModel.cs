@@ -142,8 +142,8 @@ namespace Obrotro.XaAdminMobile.Model
                 {
                     if (hklm != null)
                     {
-                        // A value stored with any other registry kind is ignored.
-                        if (hklm.GetValueKind(ServerHistoryKey) == RegistryValueKind.MultiString)
+                        // A missing history, or one stored with any other registry kind, is ignored.
+                        if (hklm.GetValueNames().Contains(ServerHistoryKey) && hklm.GetValueKind(ServerHistoryKey) == RegistryValueKind.MultiString)
                         {
                             var hist = hklm.GetValue(ServerHistoryKey) as string[];
                             if (hist != null)

@@ -411,7 +411,7 @@ namespace Obrotro.XaAdminMobile.Model
                 if (sessionsRemoved.Count > 0 || sessionsAdded.Count > 0)
                 {
                     SessionsChangedArgs args = new SessionsChangedArgs(sessionsAdded, sessionsRemoved);
-                    SessionsChanged(this, args);
+                    SessionsChanged.Raise(this, args);
                 }
             }
 

@@ -67,7 +67,7 @@ namespace Obrotro.XaAdminMobile.ViewModel
                 lock (stateLock)
                 {
                     // Ordinal comparison. PropertyChanged is raised after the lock is released, on
-                    // the calling thread, which is a pool thread when set from DoServerSave.
+                    // the UI thread, as the setter runs on a pool thread in DoServerSave.
                     if (!string.Equals(value, errorMessage))
                     {
                         changed = true;
@@ -76,7 +76,7 @@ namespace Obrotro.XaAdminMobile.ViewModel
                 }
 
                 // UI notification outside of lock
-                if (changed) OnPropertyChanged("ErrorMessage");
+                if (changed) vmRoot.UiDispatch(() => OnPropertyChanged("ErrorMessage"));
             }
         }
 

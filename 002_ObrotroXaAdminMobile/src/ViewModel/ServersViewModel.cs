@@ -51,9 +51,11 @@ namespace Obrotro.XaAdminMobile.ViewModel
             this.model.PropertyChanged += this.Model_PropertyChanged;
             if (this.model.Servers.Count > 0)
             {
-                // Runs outside the lock because no event handler can have run on this instance
-                // before this point.
-                this.AddServers(this.model.Servers);
+                // Under the lock, because ServersChanged may already be running on another thread.
+                lock (this.stateLock)
+                {
+                    this.AddServers(this.model.Servers);
+                }
             }
         }
 
