@@ -234,7 +234,7 @@ namespace Obrotro.XaAdminMobile.Model
 			{
 				// Starts with every known name; each name in the result is struck out, leaving
 				// those to remove.
-				var removeSet = new HashSet<string>(this.servers.Keys, StringComparer.OrdinalIgnoreCase);
+				var removeSet = new HashSet<string>(this.servers.Keys, this.servers.Comparer);
 
 				foreach (var server in source)
 				{
