@@ -1,3 +1,0 @@
-namespace Obrotro.XaAdminMobile.Model
-{
-}

@@ -1,5 +1,0 @@
-using Obrotro.XenApp.Commands;
-
-namespace Obrotro.XaAdminMobile.Model
-{
-}
