@@ -97,14 +97,14 @@ namespace Obrotro.XaAdminMobile.MSRA
             ThreadPool.QueueUserWorkItem(
                 (wi) =>
                 {
-                    Process msraxe = null;
+                    Process msraProcess = null;
                     try
                     {
                         // Start the MSRA application
-                        msraxe = StartMSRAProcess(sessionDetails);
+                        msraProcess = StartMSRAProcess(sessionDetails);
 
                         // Process.Start may return null, in which case no automation is tried.
-                        if (msraxe != null)
+                        if (msraProcess != null)
                         {
                             // Give just a little time for the app to get loaded; shouldn't need much
                             Thread.Sleep(500);
@@ -140,11 +140,11 @@ namespace Obrotro.XaAdminMobile.MSRA
                         // When automation fails, the half-driven MSRA window is killed so it is
                         // not left open; errors from Kill are ignored because the process may
                         // already have exited.
-                        if (msraxe != null)
+                        if (msraProcess != null)
                         {
                             try
                             {
-                                msraxe.Kill();
+                                msraProcess.Kill();
                             }
                             catch (Win32Exception)
                             {
@@ -164,9 +164,9 @@ namespace Obrotro.XaAdminMobile.MSRA
                     }
                     finally
                     {
-                        if (msraxe != null)
+                        if (msraProcess != null)
                         {
-                            msraxe.Dispose();
+                            msraProcess.Dispose();
                         }
                     }
                 }
@@ -191,9 +191,9 @@ namespace Obrotro.XaAdminMobile.MSRA
                 Arguments = "/offerra \"" + serverName + "\""
             };
 
-            Process msraxe = Process.Start(psi);
+            Process msraProcess = Process.Start(psi);
 
-            return msraxe;
+            return msraProcess;
         }
 
         /// <summary>

@@ -52,10 +52,10 @@ namespace Obrotro.XaAdminMobile.Model
 
             try
             {
-                using (var hklm = Registry.CurrentUser.CreateSubKey(RegPath))
+                using (var settingsKey = Registry.CurrentUser.CreateSubKey(RegPath))
                 {
-                    if (hklm != null)
-                        hklm.SetValue(ServerHistoryKey, newHist, RegistryValueKind.MultiString);
+                    if (settingsKey != null)
+                        settingsKey.SetValue(ServerHistoryKey, newHist, RegistryValueKind.MultiString);
                 }
                 // The in-memory history changes only after the registry write succeeds. On a
                 // caught registry error the previous list stays.
@@ -79,10 +79,10 @@ namespace Obrotro.XaAdminMobile.Model
             // preserve our settings
             try
             {
-                using (var hklm = Registry.CurrentUser.CreateSubKey(RegPath))
+                using (var settingsKey = Registry.CurrentUser.CreateSubKey(RegPath))
                 {
-                    if (hklm != null)
-                        hklm.SetValue(ServerKey, serverName, RegistryValueKind.String);
+                    if (settingsKey != null)
+                        settingsKey.SetValue(ServerKey, serverName, RegistryValueKind.String);
                 }
                 // The current server changes only after the registry write succeeds, so a caught
                 // failure keeps the old name.
@@ -138,14 +138,14 @@ namespace Obrotro.XaAdminMobile.Model
             var found = false;
             try
             {
-                using (var hklm = Registry.CurrentUser.OpenSubKey(RegPath))
+                using (var settingsKey = Registry.CurrentUser.OpenSubKey(RegPath))
                 {
-                    if (hklm != null)
+                    if (settingsKey != null)
                     {
                         // A missing history, or one stored with any other registry kind, is ignored.
-                        if (hklm.GetValueNames().Contains(ServerHistoryKey) && hklm.GetValueKind(ServerHistoryKey) == RegistryValueKind.MultiString)
+                        if (settingsKey.GetValueNames().Contains(ServerHistoryKey) && settingsKey.GetValueKind(ServerHistoryKey) == RegistryValueKind.MultiString)
                         {
-                            var hist = hklm.GetValue(ServerHistoryKey) as string[];
+                            var hist = settingsKey.GetValue(ServerHistoryKey) as string[];
                             if (hist != null)
                             {
                                 serverHistory = hist
@@ -154,9 +154,9 @@ namespace Obrotro.XaAdminMobile.Model
                             }
                         }
 
-                        if (hklm.GetValueKind(ServerKey) == RegistryValueKind.String)
+                        if (settingsKey.GetValueKind(ServerKey) == RegistryValueKind.String)
                         {
-                            currentServer = hklm.GetValue(ServerKey) as string;
+                            currentServer = settingsKey.GetValue(ServerKey) as string;
                             // After loading, the stored current server is at the head of the
                             // history, unless it is "localhost" or is already listed.
                             if (!string.IsNullOrEmpty(currentServer))

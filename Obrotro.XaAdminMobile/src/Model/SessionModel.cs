@@ -574,12 +574,12 @@ namespace Obrotro.XaAdminMobile.Model
                         sessionContainer.IncrementSessionLoadCount();
 
                         // get the PS session object
-                        XASession psEl = PSSession;
+                        XASession psSession = PSSession;
                         // get the pool reference from the model container
                         RunspacePool pool = modelBase.RunspacePool;
 
 	                    // create the session refresher
-                        GetXASessionByObject refresher = new GetXASessionByObject(new XASession[] { psEl });
+                        GetXASessionByObject refresher = new GetXASessionByObject(new XASession[] { psSession });
 	                    // Targets the computer named by the root model's connection target.
 	                    refresher.ComputerName = modelBase.ConnectionTarget;
                         // The same flag is passed to Update, so only a full query can mark the
@@ -815,14 +815,14 @@ namespace Obrotro.XaAdminMobile.Model
             if (source != null)
             {
                 HashSet<string> changedPropertyNames = new HashSet<string>();
-                XASession oldEl;
+                XASession oldSession;
 
                 lock (stateLock)
                 {
                     // The old object is kept only for comparison. It is never null, because the
                     // constructor rejects a null source and this method assigns only non-null
                     // ones.
-                    oldEl = session;
+                    oldSession = session;
 
                     // update the session
                     session = source;
@@ -842,7 +842,7 @@ namespace Obrotro.XaAdminMobile.Model
                 }
 
                 // figure out which properties have changed
-                FindChangedProperties(changedPropertyNames, oldEl, source);
+                FindChangedProperties(changedPropertyNames, oldSession, source);
 
                 // raise the property change events
                 foreach (string propName in changedPropertyNames)

@@ -127,7 +127,7 @@ namespace Obrotro.XaAdminMobile.Util
                 // Try to open the file; if it is in use, retry once with a unique file name.
                 Encoding fileEncoding = GetEncodingWithFallback(new UTF8Encoding(false));
                 string fullPath = Path.GetFullPath(userSuppliedFileName);
-                string textOfDirectory = Path.GetDirectoryName(fullPath);
+                string directory = Path.GetDirectoryName(fullPath);
                 string fileNameWithoutDir = Path.GetFileName(fullPath);
                 // At most two attempts. An IOException, such as the file being in use, prefixes a
                 // new GUID to the file name and retries once in the same directory. Any other
@@ -149,7 +149,7 @@ namespace Obrotro.XaAdminMobile.Util
                         fileNameWithoutDir = Guid.NewGuid().ToString()
                             + fileNameWithoutDir;
                         fullPath = Path.Combine(
-                            textOfDirectory, fileNameWithoutDir);
+                            directory, fileNameWithoutDir);
                         continue;
                     }
                     catch (UnauthorizedAccessException) // e.g., because it's read-only

@@ -422,16 +422,16 @@ namespace Obrotro.XaAdminMobile.ViewModel
         {
             if (value != null)
             {
-                var utc = value.Value;
+                var time = value.Value;
 
                 // Only UTC values are turned into local time; values of Local or Unspecified kind
                 // are shown as they are.
-                if (utc.Kind == DateTimeKind.Utc)
+                if (time.Kind == DateTimeKind.Utc)
                 {
-                    utc = utc.ToLocalTime();
+                    time = time.ToLocalTime();
                 }
 
-                details.Add(new Tuple<string, string>(key, utc.ToString()));
+                details.Add(new Tuple<string, string>(key, time.ToString()));
             }
             else
             {
@@ -483,11 +483,11 @@ namespace Obrotro.XaAdminMobile.ViewModel
                 string userName = user;
                 if (user.Contains('\\'))
                 {
-                    var parentSplit = user.Split('\\');
-                    if (parentSplit != null && parentSplit.Length == 2)
+                    var accountParts = user.Split('\\');
+                    if (accountParts != null && accountParts.Length == 2)
                     {
-                        domain = parentSplit[0];
-                        userName = parentSplit[1];
+                        domain = accountParts[0];
+                        userName = accountParts[1];
                     }
                     else
                     {
