@@ -191,9 +191,7 @@ namespace Obrotro.XaAdminMobile.MSRA
                 Arguments = "/offerra \"" + serverName + "\""
             };
 
-            Process msraProcess = Process.Start(psi);
-
-            return msraProcess;
+            return Process.Start(psi);
         }
 
         /// <summary>

@@ -973,42 +973,15 @@ namespace Obrotro.XaAdminMobile.Model
         }
 
         #region INotifyPropertyChanged implementation
-        private PropertyChangedEventHandler propertyChanged;
-
-        public event PropertyChangedEventHandler PropertyChanged {
-            add {
-                PropertyChangedEventHandler current = this.propertyChanged;
-                PropertyChangedEventHandler expected;
-                do {
-                    expected = current;
-                    PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Combine(expected, value);
-                    // Lock-free subscribe. If another thread swapped the handler between the read
-                    // and this exchange, the exchange fails and the loop retries with the newer
-                    // value, so concurrent subscriptions are never lost. Delegates are immutable,
-                    // so Combine builds a new one on each pass.
-                    current = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combined, expected);
-                } while (current != expected);
-            }
-            remove {
-                PropertyChangedEventHandler current = this.propertyChanged;
-                PropertyChangedEventHandler expected;
-                do {
-                    expected = current;
-                    PropertyChangedEventHandler combined = (PropertyChangedEventHandler)Delegate.Remove(expected, value);
-                    // Same retry loop for unsubscribe. Removing a handler that is not present
-                    // leaves the delegate unchanged, and the loop ends after one pass.
-                    current = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, combined, expected);
-                } while (current != expected);
-            }
-        }
+        public event PropertyChangedEventHandler PropertyChanged;
 
         private void OnPropertyChanged(string propertyName)
         {
             // Runs on whichever thread changed the state, including the thread-pool thread used by
             // Refresh.
-            if (this.propertyChanged != null)
+            if (this.PropertyChanged != null)
             {
-                this.propertyChanged.Raise(this, new PropertyChangedEventArgs(propertyName));
+                this.PropertyChanged.Raise(this, new PropertyChangedEventArgs(propertyName));
             }
         }
         #endregion

@@ -105,8 +105,7 @@ namespace Obrotro.XaAdminMobile.ViewModel
                 return -1;
             }
 
-            int ret = -1;
-            ret = string.CompareOrdinal(this.AccountName, source.AccountName);
+            int ret = string.CompareOrdinal(this.AccountName, source.AccountName);
 
             if (ret == 0)
             {

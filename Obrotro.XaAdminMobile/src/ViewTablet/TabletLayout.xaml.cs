@@ -93,7 +93,7 @@ namespace Obrotro.XaAdminMobile.ViewTablet
       var leftType = leftPage.GetType();
       if(typeof(SettingsViewModel) == leftType)
       {
-        blankPageViewModel = new BlankPageViewModel(vmRoot) { Message = Properties.Resources.BlankPageSettingsMessage }; ;
+        blankPageViewModel = new BlankPageViewModel(vmRoot) { Message = Properties.Resources.BlankPageSettingsMessage };
       }
       else if (typeof (SessionsViewModel) == leftType)
       {
@@ -104,8 +104,7 @@ namespace Obrotro.XaAdminMobile.ViewTablet
         blankPageViewModel = new BlankPageViewModel(vmRoot) { Message = Properties.Resources.BlankPageServersMessage};
       }
 
-      var result = Tuple.Create(view, blankPageViewModel);
-      return result;
+      return Tuple.Create(view, blankPageViewModel);
     }
 
     private class ViewNavContext
