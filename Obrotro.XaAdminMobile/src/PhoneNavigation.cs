@@ -127,8 +127,8 @@ namespace Obrotro.XaAdminMobile
                 IPage old = this.currentPage;
 
                 // Pop removes the current page first, so the new last entry is the page to show.
-                this.navigationHistory.Pop<IPage>();
-                this.currentPage = this.navigationHistory.Last<IPage>();
+                this.navigationHistory.Pop();
+                this.currentPage = this.navigationHistory.Last();
 
                 // Pages are told they went inactive before the new page is told it is active, and
                 // listeners are told only after both pages know.
@@ -216,15 +216,15 @@ namespace Obrotro.XaAdminMobile
             // session under sessions, a server under servers, and any other page under sessions.
             if (!IsRootPage(startingPage))
             {
-                if ((startingPage as AddServerViewModel) != null)
+                if (startingPage is AddServerViewModel)
                 {
                     history.Add(vmRoot.SettingsViewModel);
                 }
-                else if ((startingPage as SessionViewModel) != null)
+                else if (startingPage is SessionViewModel)
                 {
                     history.Add(vmRoot.SessionsViewModel);
                 }
-                else if ((startingPage as ServerViewModel) != null)
+                else if (startingPage is ServerViewModel)
                 {
                     history.Add(vmRoot.ServersViewModel);
                 }
